@@ -36,8 +36,8 @@ public class gameprogress : MonoBehaviour {
     /// </summary>
     public int moveofid = 1;
     /// <summary>
-    /// While true, path clicks are ignored by jumpspossible, so a click cannot start a second move
-    /// mid-check.
+    /// While true, path clicks and coin picks are ignored, so a click cannot start a second move
+    /// mid-check or while the moved coin still glides; nullify clears it.
     /// </summary>
     public bool isupdatepossible = false;
     public bool removecoin = false;
@@ -106,6 +106,8 @@ public class gameprogress : MonoBehaviour {
     /// </summary>
     public void checkpossibility()
     {
+        if (coin == null)
+            return;
         plyr = coin.GetComponent<playermove>();
         int i = plyr.GridX;
         int j = plyr.GridY;
@@ -250,7 +252,6 @@ public class gameprogress : MonoBehaviour {
                 }
             }
             movecoin = true;
-            isupdatepossible = false;
             plyr.GridX = jmps.currentx;
             plyr.GridY = jmps.currenty;
             plyr.possiblex = jmps.possiblex;
@@ -311,6 +312,7 @@ public class gameprogress : MonoBehaviour {
             gameobject2.SetActive(true);
         }
         movecoin = false;
+        isupdatepossible = false;
         // After a capture the coin stays selected, so the same coin can keep jumping without a new
         // pick.
         if (!removecoin)

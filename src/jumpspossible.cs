@@ -21,7 +21,8 @@ public class jumpspossible : MonoBehaviour {
 	
     void OnMouseDown()
     {
-        // Skipped while a move is being validated so one click cannot be applied twice.
+        // Skipped while a move is being validated or its coin still glides, so one click cannot be
+        // applied twice.
         if (!gameprgs.isupdatepossible)
         {
             audio.Play();

@@ -31,9 +31,9 @@ public class playermove : MonoBehaviour {
 	
     void OnMouseDown()
     {
-        // Only the player whose turn it is can select a coin; clicks on the other colour do
-        // nothing.
-        if (PlayerId == gameprgs.moveofid)
+        // Only the player whose turn it is can select a coin, and not while a moved coin still
+        // glides; clicks on the other colour do nothing.
+        if (PlayerId == gameprgs.moveofid && !gameprgs.isupdatepossible)
         {
             buttonsound.Play();
             gameprgs.coin = gameObject;

@@ -46,6 +46,14 @@ public class GameTests
         return string.Join(nl, rows) + nl + "count1";
     }
 
+    /// <summary>
+    /// The scene's object with that tag at the point.
+    /// </summary>
+    private static GameObject At(string tag, int x, int y)
+    {
+        return GameObject.scene.Find(o => o.tag == tag && o.transform.position.x == x && o.transform.position.y == y);
+    }
+
     [Fact]
     public void PlayCommandDrawsTheStartingBoard()
     {
@@ -59,7 +67,7 @@ public class GameTests
     public void OnlyACoinOfThePlayerToMoveIsPicked()
     {
         Load(board);
-        Assert.Contains("NullReferenceException", Click("4 2"));
+        Assert.Contains(Rows(board), Click("4 2"));
         Assert.DoesNotContain("current", Click("5 2"));
         Assert.Contains("current 3 2", Click("3 2"));
     }
@@ -68,8 +76,9 @@ public class GameTests
     public void StepsStraightAndDiagonallyPassTheTurn()
     {
         Load(board);
+        string[] stepped = { "1 11.22 2", " 111.222 ", "111.12222", " 111.222 ", "1 11.22 2" };
         string screen = Click("3 2", "4 2");
-        Assert.Contains(Rows("1 11.22 2", " 111.222 ", "111.12222", " 111.222 ", "1 11.22 2"), screen);
+        Assert.Contains(Rows(stepped), screen);
         Assert.Contains("count1: 16" + nl + "count2: 16", screen);
         Assert.Contains("gameobject2", screen);
         Assert.DoesNotContain("gameobject1", screen);
@@ -77,6 +86,13 @@ public class GameTests
         Assert.Contains(Rows("1 11.22 2", " 111.222 ", "111.12222", " 111..22 ", "1 11222 2"), screen);
         Assert.Contains("gameobject1", screen);
         Assert.DoesNotContain("gameobject2", screen);
+        // Clicks that come while the coin still glides, before the turn's update, are ignored.
+        Load(board);
+        Click("3 2");
+        Program.Send(At("path", 4, 2), "OnMouseDown");
+        Program.Send(At("path", 4, 3), "OnMouseDown");
+        Program.Send(At("yellowcoins", 5, 2), "OnMouseDown");
+        Assert.Contains(Rows(stepped), Click("0 3"));
     }
 
     [Fact]
@@ -127,8 +143,7 @@ public class GameTests
             Assert.Contains("False", Click("1 2", target));
         }
         // The yellow coin stands in front of its point, so a click there never reaches the point.
-        GameObject taken = GameObject.scene.Find(o => o.tag == "path" && o.transform.position.x == 3 && o.transform.position.y == 2);
-        Assert.Contains("False", Printed(() => Program.Send(taken, "OnMouseDown")));
+        Assert.Contains("False", Printed(() => Program.Send(At("path", 3, 2), "OnMouseDown")));
         string screen = Click("1 2");
         Assert.Contains(Rows(map), screen);
         Assert.Contains("count1: " + nl, screen);
