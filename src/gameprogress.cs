@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Holds the board state and referees moves: array stores 0 for empty or the owning PlayerId, coins
+/// Holds the board state and referees moves: owners stores 0 for empty or the owning PlayerId, coins
 /// holds the GameObject at each point.
 /// </summary>
 public class gameprogress : MonoBehaviour {
@@ -18,7 +18,7 @@ public class gameprogress : MonoBehaviour {
     /// Indexed [x, y] with x from 0 to 8 and y from 0 to 4; every coin and path GridX/currentx must
     /// fit that range.
     /// </summary>
-    public int[,] array = new int[9,5];
+    public int[,] owners = new int[9,5];
 
     public GameObject[,] coins = new GameObject[9, 5];
     public GameObject[,] paths = new GameObject[9, 5];
@@ -66,35 +66,35 @@ public class gameprogress : MonoBehaviour {
         {
             for(j=0;j<5;j++)
             {
-                array[i, j] = 0;
+                owners[i, j] = 0;
                 coins[i, j] = null;
             }
         }
-        GameObject[] gameobject = GameObject.FindGameObjectsWithTag("yellowcoins");
+        GameObject[] tagged = GameObject.FindGameObjectsWithTag("yellowcoins");
 
-        for (int a = 0; a < gameobject.Length; a++)
+        for (int a = 0; a < tagged.Length; a++)
         {
-            playermove plmove = gameobject[a].GetComponent<playermove>();
+            playermove plmove = tagged[a].GetComponent<playermove>();
             // Two coins with the same grid point would overwrite each other here, leaving one
             // untracked.
-            coins[plmove.GridX, plmove.GridY] = gameobject[a];
-            array[plmove.GridX, plmove.GridY] = plmove.PlayerId;
+            coins[plmove.GridX, plmove.GridY] = tagged[a];
+            owners[plmove.GridX, plmove.GridY] = plmove.PlayerId;
         }
 
 
-        gameobject = GameObject.FindGameObjectsWithTag("redcoins");
-        for (int a = 0; a < gameobject.Length; a++)
+        tagged = GameObject.FindGameObjectsWithTag("redcoins");
+        for (int a = 0; a < tagged.Length; a++)
         {
-            playermove plmove = gameobject[a].GetComponent<playermove>();
-            coins[plmove.GridX, plmove.GridY] = gameobject[a];
-            array[plmove.GridX, plmove.GridY] = plmove.PlayerId;
+            playermove plmove = tagged[a].GetComponent<playermove>();
+            coins[plmove.GridX, plmove.GridY] = tagged[a];
+            owners[plmove.GridX, plmove.GridY] = plmove.PlayerId;
         }
 
-        gameobject = GameObject.FindGameObjectsWithTag("path");
-        for(int a = 0;a<gameobject.Length;a++)
+        tagged = GameObject.FindGameObjectsWithTag("path");
+        for(int a = 0;a<tagged.Length;a++)
         {
-            jumpspossible path = gameobject[a].GetComponent<jumpspossible>();
-            paths[path.currentx, path.currenty] = gameobject[a];
+            jumpspossible point = tagged[a].GetComponent<jumpspossible>();
+            paths[point.currentx, point.currenty] = tagged[a];
         }
 
 	}
@@ -118,7 +118,7 @@ public class gameprogress : MonoBehaviour {
         isupdatepossible = false;
         removecoin = false;
         movecoin = false;
-        if (array[k, l] == 0 && isinlist())
+        if (owners[k, l] == 0 && isinlist())
         {
             print(Mathf.Abs(k - i) + Mathf.Abs(l - j) + "");
             // Manhattan distance 1 is an orthogonal step, e.g. (3,2) to (4,2).
@@ -134,7 +134,7 @@ public class gameprogress : MonoBehaviour {
             {
                 if(k < i && l < j)
                 {
-                    if (array[i - 1, j - 1] != 0 && array[i - 1, j - 1] != plyr.PlayerId)
+                    if (owners[i - 1, j - 1] != 0 && owners[i - 1, j - 1] != plyr.PlayerId)
                     {
                         isupdatepossible = true;
                         removecoin = true;
@@ -144,7 +144,7 @@ public class gameprogress : MonoBehaviour {
                 }
                 else if(k > i && l > j)
                 {
-                    if (array[i + 1, j + 1] != 0 && array[i + 1, j + 1] != plyr.PlayerId)
+                    if (owners[i + 1, j + 1] != 0 && owners[i + 1, j + 1] != plyr.PlayerId)
                     {
                         isupdatepossible = true;
                         removecoin = true;
@@ -154,7 +154,7 @@ public class gameprogress : MonoBehaviour {
                 }
                 else if(k < i && l > j)
                 {
-                    if (array[i - 1, j + 1] != 0 && array[i - 1, j + 1] != plyr.PlayerId)
+                    if (owners[i - 1, j + 1] != 0 && owners[i - 1, j + 1] != plyr.PlayerId)
                     {
                         isupdatepossible = true;
                         removecoin = true;
@@ -164,7 +164,7 @@ public class gameprogress : MonoBehaviour {
                 }
                 else if(k > i && l < j)
                 {
-                    if (array[i + 1, j - 1] != 0 && array[i + 1, j - 1] != plyr.PlayerId)
+                    if (owners[i + 1, j - 1] != 0 && owners[i + 1, j - 1] != plyr.PlayerId)
                     {
                         isupdatepossible = true;
                         removecoin = true;
@@ -178,7 +178,7 @@ public class gameprogress : MonoBehaviour {
                 print("a");
                 if(k == i && l > j)
                 {
-                    if (array[i , j + 1] != 0 && array[i , j + 1] != plyr.PlayerId)
+                    if (owners[i , j + 1] != 0 && owners[i , j + 1] != plyr.PlayerId)
                     {
                         isupdatepossible = true;
                         removecoin = true;
@@ -188,7 +188,7 @@ public class gameprogress : MonoBehaviour {
                 }
                 else if(k > i && l == j)
                 {
-                    if (array[i + 1, j ] != 0 && array[i + 1, j ] != plyr.PlayerId)
+                    if (owners[i + 1, j ] != 0 && owners[i + 1, j ] != plyr.PlayerId)
                     {
                         isupdatepossible = true;
                         removecoin = true;
@@ -198,7 +198,7 @@ public class gameprogress : MonoBehaviour {
                 }
                 else if(k == i && l < j)
                 {
-                    if (array[i, j - 1] != 0 && array[i, j - 1] != plyr.PlayerId)
+                    if (owners[i, j - 1] != 0 && owners[i, j - 1] != plyr.PlayerId)
                     {
                         isupdatepossible = true;
                         removecoin = true;
@@ -208,7 +208,7 @@ public class gameprogress : MonoBehaviour {
                 }
                 else if(k < i && l == j)
                 {
-                    if (array[i - 1, j] != 0 && array[i - 1, j] != plyr.PlayerId)
+                    if (owners[i - 1, j] != 0 && owners[i - 1, j] != plyr.PlayerId)
                     {
                         isupdatepossible = true;
                         removecoin = true;
@@ -223,14 +223,14 @@ public class gameprogress : MonoBehaviour {
         {
             // The old point is cleared before the new one is set; a jump target is always two
             // away, so these never overlap.
-            array[i, j] = 0;
-            array[k, l] = plyr.PlayerId;
+            owners[i, j] = 0;
+            owners[k, l] = plyr.PlayerId;
             coins[k, l] = coin;
             // After a capture the turn stays with the mover, letting the same player continue;
             // only a plain move passes the turn.
             if (removecoin)
             {
-                array[removex, removey] = 0;
+                owners[removex, removey] = 0;
                 // The burst is moved before being toggled off and on so its effect replays at the
                 // captured coin's position.
                 burst.transform.position = coins[removex, removey].transform.position;
@@ -295,11 +295,11 @@ public class gameprogress : MonoBehaviour {
     private void nullify()
     {
         
-        GameObject[] a = GameObject.FindGameObjectsWithTag("redcoins");
-        int length = a.Length;
+        GameObject[] tagged = GameObject.FindGameObjectsWithTag("redcoins");
+        int length = tagged.Length;
         count1.text = "" + length;
-        a = GameObject.FindGameObjectsWithTag("yellowcoins");
-        int ylength = a.Length;
+        tagged = GameObject.FindGameObjectsWithTag("yellowcoins");
+        int ylength = tagged.Length;
         count2.text = "" + ylength;
         if (moveofid == 1)
         {
@@ -351,7 +351,7 @@ public class gameprogress : MonoBehaviour {
         plyr.GridY = jmps.currenty;
         plyr.possiblex = jmps.possiblex;
         plyr.possibley = jmps.possibley;
-        array[x, y] = id;
+        owners[x, y] = id;
         if (id == 1)
         {
             moveofid = 2;
